@@ -1,0 +1,24 @@
+using System.Windows;
+
+namespace WpfApplication2
+{
+	/// <summary>
+	/// Interaction logic for App.xaml
+	/// </summary>
+	public partial class App : Application
+	{
+		#region Public Constructors
+		/// <summary>
+		/// Initializes the Application.
+		/// </summary>
+		public App()
+		{
+		}
+
+
+
+
+
+		#endregion Public Constructors
+	}
+}
