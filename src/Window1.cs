@@ -14,7 +14,7 @@ namespace WpfApplication2
 	public partial class Window1 : Window
 	{
 		/// <summary>
-		/// Once set, this is never cleared.
+		/// Set by a key press, and cleared once the toggle that its selection queued has run.
 		/// </summary>
 		bool keySelection;
 		
@@ -40,6 +40,7 @@ namespace WpfApplication2
 		void RadTreeView_KeyDown(object sender, KeyEventArgs e)
 		{
 			keySelection = true;
+			this.Dispatcher.BeginInvoke(new Action(() => keySelection = false), System.Windows.Threading.DispatcherPriority.ApplicationIdle, null);
 			
 			if(e.Key == Key.Return)
 			{
